@@ -522,6 +522,327 @@ namespace Hikari_FAX_Denwa_CTI_Popup
             return ret;
         }
 
+        //添付ファイル名の欄（テンプレート1～3、手書きメモ1～3、PDF1～3の順）
+        private TextBox[] tenpu_file_name()
+        {
+            return new TextBox[] { txt_file_name_1, txt_file_name_2, txt_file_name_3,
+                                   txt_tegaki_file_name_1, txt_tegaki_file_name_2, txt_tegaki_file_name_3,
+                                   txt_pdf_file_name_1, txt_pdf_file_name_2, txt_pdf_file_name_3 };
+        }
+
+        //添付ファイル名を持つ m_kokyaku の列（tenpu_file_name と同じ順）
+        private static readonly string[] tenpu_column = { "gazou_1", "gazou_2", "gazou_3", "tegaki_1", "tegaki_2", "tegaki_3", "pdf_1", "pdf_2", "pdf_3" };
+
+        //添付ファイルを保存するドキュメントのフォルダ（テンプレート、手書きメモ、PDFの順）
+        private static readonly string[] tenpu_folder = { "gazoutemp\\", "tegaki\\", "PDF\\" };
+
+        //2020.04.23 画面の初期化
+        private bool Init_Gamen()
+        {
+            try
+            {
+                foreach (TextBox txt in tenpu_file_name())
+                {
+                    txt.Text = "";
+                }
+                foreach (PictureBox pic in new PictureBox[] { pic_temp_1, pic_temp_2, pic_temp_3, pic_tegaki_1, pic_tegaki_2, pic_tegaki_3, pic_pdf_1, pic_pdf_2, pic_pdf_3 })
+                {
+                    pic.Image = null;
+                    pic.ImageLocation = "";
+                }
+                gazou_path_1 = gazou_path_2 = gazou_path_3 = "";
+                del_gazou_path_1 = del_gazou_path_2 = del_gazou_path_3 = "";
+                tegaki_gazou_path_1 = tegaki_gazou_path_2 = tegaki_gazou_path_3 = "";
+                del_tegaki_gazou_path_1 = del_tegaki_gazou_path_2 = del_tegaki_gazou_path_3 = "";
+                pdf_path_1 = pdf_path_2 = pdf_path_3 = "";
+                del_pdf_path_1 = del_pdf_path_2 = del_pdf_path_3 = "";
+
+                dgv_ichiran.DataSource = null;
+                dgv_ichiran_mail2.DataSource = null;
+                dgv_ichiran_mail3.DataSource = null;
+                dgv_ichiran_fax.DataSource = null;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
+        //SQLの値を書く（1:文字列 2:数値、空はNULL）
+        private string sql_atai(string atai, int kind)
+        {
+            if (kind == 2)
+            {
+                return string.IsNullOrEmpty(atai) ? "NULL" : atai;
+            }
+            return "'" + (atai ?? "").Replace("'", "''") + "'";
+        }
+
+        //SELECTを実行して結果の表を返す
+        private DataTable select_table(string sql)
+        {
+            SqlCeConnection cn = new SqlCeConnection(Hikari_FAX_Denwa_CTI_Popup.Properties.Settings.Default.App_Data);
+            cn.Open();
+            try
+            {
+                DataSet ds = new DataSet();
+                using (SqlCeDataAdapter da = new SqlCeDataAdapter(sql, cn))
+                {
+                    da.Fill(ds);
+                }
+                return ds.Tables[0];
+            }
+            finally
+            {
+                cn.Close();
+            }
+        }
+
+        //電話番号から顧客IDを取得する（見つからない場合は空）
+        private string get_id_from_tel_no(String tel_no)
+        {
+            try
+            {
+                DataTable dt = select_table("SELECT id FROM m_kokyaku WHERE tel_no = " + sql_atai(tel_no, 1));
+                if (dt.Rows.Count > 0)
+                {
+                    return dt.Rows[0]["id"].ToString();
+                }
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            return "";
+        }
+
+        //顧客の添付ファイル名を画面に表示する
+        private bool select_kokyaku_from_DB(String id)
+        {
+            try
+            {
+                DataTable dt = select_table("SELECT " + string.Join(", ", tenpu_column) + " FROM m_kokyaku WHERE id = " + sql_atai(id, 2));
+                if (dt.Rows.Count > 0)
+                {
+                    TextBox[] txts = tenpu_file_name();
+                    for (int i = 0; i < txts.Length; i++)
+                    {
+                        txts[i].Text = dt.Rows[0][i].ToString();
+                    }
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
+        //添付ファイルの画像（PDFは1ページ目のサムネイル）を表示する
+        private bool load_picture()
+        {
+            try
+            {
+                string mydoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Hikari FAX Denwa CTI\\";
+                string appDataPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                TextBox[] txts = tenpu_file_name();
+                PictureBox[] pics = { pic_temp_1, pic_temp_2, pic_temp_3, pic_tegaki_1, pic_tegaki_2, pic_tegaki_3, pic_pdf_1, pic_pdf_2, pic_pdf_3 };
+                for (int i = 0; i < txts.Length; i++)
+                {
+                    if (string.IsNullOrEmpty(txts[i].Text))
+                    {
+                        continue;
+                    }
+                    //ドキュメントのフォルダになければアプリケーションデータのフォルダ
+                    string path = mydoc + tenpu_folder[i / 3] + txts[i].Text;
+                    if (!File.Exists(path))
+                    {
+                        path = appDataPath + txts[i].Text;
+                    }
+                    if (i >= 6)
+                    {
+                        string jpg = appDataPath + "pdf_thumb_" + (i - 5) + ".jpg";
+                        GhostscriptSharp.GhostscriptWrapper.GeneratePageThumb(path, jpg, 1, 100, 100);
+                        path = jpg;
+                    }
+                    pics[i].ImageLocation = path;
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
+        //対応履歴を表示する（列0:キー 1～3:編集できる列 4:変更フラグ）
+        private bool select_taiou_rireki_from_DB(String id, bool read_only)
+        {
+            try
+            {
+                dgv_ichiran.DataSource = select_table("SELECT no AS No, taiou_bi AS 対応日時, tantousya AS 担当者, naiyou AS 対応内容, '0' AS 変更 " +
+                                                      "FROM taiou_rireki WHERE id = " + sql_atai(id, 2) + " ORDER BY taiou_bi DESC, no DESC");
+                dgv_ichiran.ReadOnly = read_only;
+                dgv_ichiran.Columns[0].ReadOnly = true;
+                dgv_ichiran.Columns[4].Visible = false;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
+        //メール履歴を表示する（アカウント2、アカウント3）
+        private bool select_taiou_rireki_mail_from_DB(String id)
+        {
+            try
+            {
+                DataGridView[] dgvs = { dgv_ichiran_mail2, dgv_ichiran_mail3 };
+                for (int i = 0; i < dgvs.Length; i++)
+                {
+                    dgvs[i].DataSource = select_table("SELECT jyushin_bi AS 日時, kenmei AS 件名, '表示' AS 本文, uid AS UID, mailbox AS MAILBOX " +
+                                                      "FROM mail_rireki WHERE id = " + sql_atai(id, 2) + " AND account = " + sql_atai((i + 2).ToString(), 1) +
+                                                      " ORDER BY jyushin_bi DESC");
+                }
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
+        //FAX履歴を表示する
+        private bool select_taiou_rireki_fax_from_DB(String id)
+        {
+            try
+            {
+                dgv_ichiran_fax.DataSource = select_table("SELECT jyushin_bi AS 日時, kubun AS 区分, '表示' AS 本文, faxid AS FAXID " +
+                                                          "FROM fax_rireki WHERE id = " + sql_atai(id, 2) + " ORDER BY jyushin_bi DESC");
+                return true;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+        }
+
+        //確定ボタン（同期の後に画面で変更した内容を保存する）
+        private void btn_input_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Cursor.Current = Cursors.WaitCursor;
+                dgv_ichiran.EndEdit();
+                string id = get_id_from_tel_no(Hikari_FAX_Denwa_CTI_Popup.Properties.Settings.Default.Caller_ID);
+                //2021.03.06 同期の後に顧客情報が更新されていたら保存しない
+                if (!latest_check_for_koyaku_db(id))
+                {
+                    Cursor.Current = Cursors.Default;
+                    Logs_MessageBox.Show("同期の後に、他で顧客情報が更新されています。\r\nもう一度同期してから入力してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+
+                string mydoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Hikari FAX Denwa CTI\\";
+                string[] new_path = { gazou_path_1, gazou_path_2, gazou_path_3, tegaki_gazou_path_1, tegaki_gazou_path_2, tegaki_gazou_path_3, pdf_path_1, pdf_path_2, pdf_path_3 };
+                string[] del_name = { del_gazou_path_1, del_gazou_path_2, del_gazou_path_3, del_tegaki_gazou_path_1, del_tegaki_gazou_path_2, del_tegaki_gazou_path_3, del_pdf_path_1, del_pdf_path_2, del_pdf_path_3 };
+                TextBox[] txts = tenpu_file_name();
+                for (int i = 0; i < txts.Length; i++)
+                {
+                    //削除されたファイルをフォルダから物理削除する
+                    if (!string.IsNullOrEmpty(del_name[i]) && File.Exists(mydoc + tenpu_folder[i / 3] + del_name[i]))
+                    {
+                        File.Delete(mydoc + tenpu_folder[i / 3] + del_name[i]);
+                    }
+                    //追加されたファイルを顧客のファイル名でフォルダにコピーする
+                    if (!string.IsNullOrEmpty(new_path[i]))
+                    {
+                        txts[i].Text = id + "_" + Path.GetFileName(new_path[i]);
+                        File.Copy(new_path[i], mydoc + tenpu_folder[i / 3] + txts[i].Text, true);
+                    }
+                }
+
+                SqlCeConnection cn = new SqlCeConnection(Hikari_FAX_Denwa_CTI_Popup.Properties.Settings.Default.App_Data);
+                cn.Open();
+                SqlCeTransaction tran = cn.BeginTransaction();
+                SqlCeCommand cmd = cn.CreateCommand();
+                cmd.Transaction = tran;
+                try
+                {
+                    //添付ファイル名
+                    string sql = "UPDATE m_kokyaku SET ";
+                    for (int i = 0; i < txts.Length; i++)
+                    {
+                        sql += (i > 0 ? ", " : "") + tenpu_column[i] + " = " + sql_atai(txts[i].Text, 1);
+                    }
+                    cmd.CommandText = sql + " WHERE id = " + sql_atai(id, 2);
+                    cmd.ExecuteNonQuery();
+
+                    //2018.01.26 変更された対応履歴（キーのない行は追加）
+                    foreach (DataGridViewRow row in dgv_ichiran.Rows)
+                    {
+                        if (row.IsNewRow || Convert.ToString(row.Cells[4].Value) != "1")
+                        {
+                            continue;
+                        }
+                        string no = Convert.ToString(row.Cells[0].Value);
+                        string taiou_bi = sql_atai(Convert.ToString(row.Cells[1].Value), 1);
+                        string tantousya = sql_atai(Convert.ToString(row.Cells[2].Value), 1);
+                        string naiyou = sql_atai(Convert.ToString(row.Cells[3].Value), 1);
+                        if (no == "")
+                        {
+                            cmd.CommandText = "INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) " +
+                                              "SELECT COALESCE(MAX(no), 0) + 1, " + sql_atai(id, 2) + ", " + taiou_bi + ", " + tantousya + ", " + naiyou + " FROM taiou_rireki";
+                        }
+                        else
+                        {
+                            cmd.CommandText = "UPDATE taiou_rireki SET taiou_bi = " + taiou_bi + ", tantousya = " + tantousya + ", naiyou = " + naiyou +
+                                              " WHERE no = " + sql_atai(no, 2);
+                        }
+                        cmd.ExecuteNonQuery();
+                    }
+
+                    //2018.02.04 削除された対応履歴
+                    foreach (string no in del_list)
+                    {
+                        if (no != "")
+                        {
+                            cmd.CommandText = "DELETE FROM taiou_rireki WHERE no = " + sql_atai(no, 2);
+                            cmd.ExecuteNonQuery();
+                        }
+                    }
+                    tran.Commit();
+                }
+                catch
+                {
+                    tran.Rollback();
+                    throw;
+                }
+                finally
+                {
+                    cn.Close();
+                }
+
+                //保存した内容で表示し直す（新しいrowverも取得される）
+                btn_douki_Click(sender, e);
+                Cursor.Current = Cursors.Default;
+                Logs_MessageBox.Show("顧客情報を保存しました。", "確認", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Cursor.Current = Cursors.Default;
+            }
+        }
+
         private void dgv_ichiran_fax_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             try

@@ -8,11 +8,6 @@ using System.Net.Mail;
 using System.Web;
 using System.Windows.Forms;
 
-using Hikari_FAX_Denwa_CTI_Popup.Database;
-using Hikari_FAX_Denwa_CTI_Popup.ERROR;
-using Hikari_FAX_Denwa_CTI_Popup.Function;
-using Hikari_FAX_Denwa_CTI_Popup.Setting;
-using Hikari_FAX_Denwa_CTI_Popup.Logs;
 using System.Media;
 using GhostscriptSharp;
 using log4net.Core;
@@ -24,6 +19,63 @@ namespace Hikari_FAX_Denwa_CTI_Popup
         #region テンプレフォーム
 
         #region テンプレート1
+
+        /// <summary>
+        /// テンプレート1の貼付ボタン押下動作
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void btn_temp_insert_1_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (pic_temp_1.Image != null)
+                {
+                    if (Logs_MessageBox.Show("既に画像が追加されていますが、\r\n追加してもよろしいですか？", "確認", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+                    {
+                        return;
+                    }
+                }
+
+                OpenFileDialog ofDlg = new OpenFileDialog();  //OpenFileDialogクラスのインスタンスを作成
+                //はじめのファイル名を指定する
+                //はじめに「ファイル名」で表示される文字列を指定する
+                ofDlg.FileName = "";
+                //[ファイルの種類]に表示される選択肢を指定する
+                //指定しないとすべてのファイルが表示される
+                ofDlg.Filter = "画像ファイル|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tiff;*.tif|すべてのファイル|*.*";
+                //タイトルを設定する
+                ofDlg.Title = "画像ファイルを指定してください。";
+                //存在しないフォルダが指定されたときは警告を表示する
+                ofDlg.CheckPathExists = true;
+                //ダイアログボックスを閉じる前に現在のディレクトリを復元するようにする
+                ofDlg.RestoreDirectory = true;
+
+                if (ofDlg.ShowDialog() != DialogResult.OK)
+                {
+                    ofDlg.Dispose();
+                    Cursor.Current = Cursors.Default;
+                    return;
+                }
+
+                string appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
+                string gazouPath = appPath + "temp_master_1" + Path.GetExtension(ofDlg.FileName);
+                File.Copy(ofDlg.FileName, gazouPath, true);
+
+                ofDlg.Dispose();
+
+                //画像ファイルの名称を取得する
+                txt_file_name_1.Text = Path.GetFileName(gazouPath);
+                //画像ファイルのパスを取得する
+                gazou_path_1 = gazouPath;
+                //画像を表示する
+                pic_temp_1.ImageLocation = gazouPath;
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
 
         /// <summary>
         /// テンプレート1の削除ボタン押下動作
@@ -173,7 +225,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     return;
                 }
 
-                string appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                string appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
                 string gazouPath = appPath + "temp_master_2" + Path.GetExtension(ofDlg.FileName);
                 File.Copy(ofDlg.FileName, gazouPath, true);
 
@@ -340,7 +392,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     return;
                 }
 
-                string appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                string appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
                 string gazouPath = appPath + "temp_master_3" + Path.GetExtension(ofDlg.FileName);
                 File.Copy(ofDlg.FileName, gazouPath, true);
 
@@ -493,7 +545,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     }
                 }
 
-                String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
 
                 String gazouPath = appPath + "tegaki_master_1.bmp";
                 File.Copy("tegaki_master.bmp", gazouPath, true);
@@ -553,7 +605,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         }
                         else
                         {
-                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
                             gazoutempLoadPath = appPath + Path.GetFileName(txt_file_name_1.Text);
                         }
                     }
@@ -605,7 +657,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         }
                         else
                         {
-                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
                             gazoutempLoadPath = appPath + Path.GetFileName(txt_file_name_2.Text);
                         }
                     }
@@ -657,7 +709,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         }
                         else
                         {
-                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
                             gazoutempLoadPath = appPath + Path.GetFileName(txt_file_name_3.Text);
                         }
                     }
@@ -709,7 +761,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         }
                         else
                         {
-                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                            String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
                             tegakiLoadPath = appPath + Path.GetFileName(txt_tegaki_file_name_1.Text);
                         }
                     }
@@ -859,7 +911,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     }
                 }
 
-                String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\AGRIMO.JP\ひかりFAX電話CTI\";
+                String appPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
 
                 String gazouPath = appPath + "tegaki_master_2.bmp";
                 File.Copy("tegaki_master.bmp", gazouPath, true);

@@ -28,6 +28,65 @@ namespace Hikari_FAX_Denwa_CTI_Popup
         private string tegaki_gazou_path_3;
         private string del_tegaki_gazou_path_3;
 
+        public PopMain()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// 画面表示時の処理
+        /// 【処理概要】
+        /// ・ポップアップの位置を設定
+        /// ・着信履歴を登録
+        /// ・着信音(WAV)をループ再生
+        /// ・着信を読み上げ
+        /// ・「電話に出る」ボタンのカウンターを開始
+        /// ・通知アイコンに着信を表示
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void PopMain_Load(object sender, EventArgs e)
+        {
+            try
+            {
+                set_form_position(Properties.Settings.Default.Popup_Position);
+                update_tyakushin_ichiran();
+
+                audio = new Microsoft.VisualBasic.Devices.Audio();
+                audio.Play(Properties.Settings.Default.Tyakushin_Wav, Microsoft.VisualBasic.AudioPlayMode.BackgroundLoop);
+
+                sz = new System.Speech.Synthesis.SpeechSynthesizer();
+                sz.SpeakAsync(Properties.Settings.Default.Caller_ID + "から電話です");
+
+                d_timer = Properties.Settings.Default.Tyakushin_Time;
+                btn_nokori.Text = "電話に出る（" + d_timer + "）";
+                timer1.Start();
+
+                notifyIcon1.BalloonTipText = Properties.Settings.Default.Caller_ID + " から着信";
+                notifyIcon1.Visible = true;
+                notifyIcon1.ShowBalloonTip(10000);
+            }
+            catch (Exception ex)
+            {
+                Logs_MessageBox.Show(ex.Message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// カウンタータイマーの処理（0になったら「電話に出る」と同じく着信を止める）
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            d_timer--;
+            btn_nokori.Text = "電話に出る（" + d_timer + "）";
+            if (d_timer <= 0)
+            {
+                btn_nokori_Click(sender, e);
+            }
+        }
+
         #region 手書きメモ
 
         /// <summary>
