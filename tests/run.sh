@@ -24,4 +24,9 @@ fi
 # 画面のあるテストは AppDomain を分けずに、プログラムと同じフォルダで実行する
 cd tests/bin/Debug/net48
 cp "$runner"/* .
-mono xunit.console.exe tests.dll -noappdomain "$@"
+set +e
+mono xunit.console.exe tests.dll -noappdomain "$@" | tee "$work/xunit.log"
+rc=${PIPESTATUS[0]}
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$work/xunit.log" |
+    { read t e f s; echo "xunit: $((t - e - f - s)) passed, $((e + f)) failed, $s skipped"; }
+exit $rc
