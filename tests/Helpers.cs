@@ -23,6 +23,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
         public readonly List<string> shown_images = new List<string>();
         private readonly Queue<string> answers = new Queue<string>();
         private readonly Timer timer = new Timer();
+        private readonly Dictionary<Form, DateTime> first_seen = new Dictionary<Form, DateTime>();
 
         public Dialogs()
         {
@@ -47,7 +48,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                     string button = answers.Count > 0 && !answers.Peek().Contains("/") ? answers.Dequeue() : null;
                     click(f, button ?? "OK", "Yes");
                 }
-                else if (type == "DialogForm")
+                else if (type == "DialogForm" && opened(f))
                 {
                     foreach (Control c in f.Controls)
                     {
@@ -75,6 +76,16 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             {
                 answers.Enqueue(s);
             }
+        }
+
+        /// <summary>ファイルダイアログは、一覧のサムネイル作成が終わるまで少し待ってから答える（Mono の FileDialog はその最中に閉じるとデッドロックする）</summary>
+        private bool opened(Form f)
+        {
+            if (!first_seen.ContainsKey(f))
+            {
+                first_seen[f] = DateTime.Now;
+            }
+            return DateTime.Now - first_seen[f] > TimeSpan.FromSeconds(1);
         }
 
         private static void click(Form f, params string[] texts)
@@ -118,6 +129,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                     Directory.Delete(dir, true);
                 }
             }
+            File.Delete(Environment.GetEnvironmentVariable("STUB_LOG"));
             string db = Path.GetTempPath() + "hikari_test_" + System.Diagnostics.Process.GetCurrentProcess().Id + "_" + (++count) + "/kokyaku.sdf";
             Properties.Settings.Default.App_Data = "Data Source=" + db;
             if (dialogs != null)
