@@ -1,0 +1,92 @@
+using System;
+using System.Data;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static Hikari_FAX_Denwa_CTI_Popup.Tests.Popup;
+
+namespace Hikari_FAX_Denwa_CTI_Popup.Tests
+{
+    public class KakuteiTests
+    {
+        private static readonly string source = Path.GetTempPath() + "hikari_source_" + System.Diagnostics.Process.GetCurrentProcess().Id + "/";
+
+        /// <summary>キー（列0）で対応履歴の行を探す（追加した行のキーは空）</summary>
+        private static DataGridViewRow row(DataGridView ichiran, string no)
+        {
+            return ichiran.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && Convert.ToString(r.Cells[0].Value) == no);
+        }
+
+        [Fact]
+        public void 確定で画面の変更が保存され次の同期で表示される()
+        {
+            new_database("UPDATE m_kokyaku SET gazou_2 = '5_temp_master_2.png' WHERE id = 5",
+                         "INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (1, 5, '2026/12/01', '山田', '見積依頼')",
+                         "INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (2, 5, '2026/12/02', '山田', '削除する')");
+            make_image(mydoc + "gazoutemp/5_temp_master_2.png", ImageFormat.Png);
+            using (PopMain form = douki())
+            {
+                dialogs.answer(make_image(source + "a.png", ImageFormat.Png));
+                press(form, "btn_temp_insert_1");
+                press(form, "btn_tegaki_insert_1");
+                dialogs.answer(make_pdf(source + "a.pdf"));
+                press(form, "btn_pdf_insert_3");
+                press(form, "btn_temp_delete_2");
+
+                DataGridView ichiran = get<DataGridView>(form, "dgv_ichiran");
+                DataTable rireki = (DataTable)ichiran.DataSource;
+                DataGridViewRow sakujo = row(ichiran, "2");
+                raise(ichiran, "OnUserDeletingRow", new DataGridViewRowCancelEventArgs(sakujo));
+                ((DataRowView)sakujo.DataBoundItem).Row.Delete();
+                row(ichiran, "1").Cells[3].Value = "見積送付";
+                rireki.Rows.Add(DBNull.Value, null, null, null, "0");
+                row(ichiran, "").Cells[1].Value = "2026/12/09";
+                row(ichiran, "").Cells[2].Value = "田中";
+
+                press(form, "btn_input");
+                Assert.Equal("顧客情報を保存しました。", dialogs.messages.Last());
+
+                Assert.Equal(new object[] { "5_temp_master_1.png", "", "", "5_tegaki_master_1.bmp", "", "", "", "", "5_pdf_master_3.pdf" },
+                             select("SELECT gazou_1, gazou_2, gazou_3, tegaki_1, tegaki_2, tegaki_3, pdf_1, pdf_2, pdf_3 FROM m_kokyaku").Rows[0].ItemArray);
+                Assert.True(File.Exists(mydoc + "gazoutemp/5_temp_master_1.png"));
+                Assert.False(File.Exists(mydoc + "gazoutemp/5_temp_master_2.png"));
+                Assert.True(File.Exists(mydoc + "PDF/5_pdf_master_3.pdf"));
+                DataTable saved = select("SELECT no, taiou_bi, tantousya, naiyou FROM taiou_rireki ORDER BY no");
+                Assert.Equal(new object[] { 1, "2026/12/01", "山田", "見積送付" }, saved.Rows[0].ItemArray);
+                Assert.Equal(new object[] { 3, "2026/12/09", "田中", "" }, saved.Rows[1].ItemArray);
+                Assert.Equal(2, saved.Rows.Count);
+
+                //保存した内容で同期し直されている
+                Assert.Equal("5_temp_master_1.png", text(form, "txt_file_name_1"));
+                Assert.NotNull(get<PictureBox>(form, "pic_pdf_3").Image);
+                Assert.Equal(2, ((DataTable)ichiran.DataSource).Rows.Count);
+                string memo = source + "memo.bmp";
+                File.Delete(memo);
+                dialogs.answer(memo);
+                press(form, "btn_tegaki_download_1");
+                Assert.Equal(File.ReadAllBytes("tegaki_master.bmp"), File.ReadAllBytes(memo));
+            }
+        }
+
+        [Fact]
+        public void 同期の後に顧客が更新されていたら確定は何も保存しない()
+        {
+            new_database("INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (1, 5, '2026/12/01', '山田', '見積依頼')");
+            using (PopMain form = douki())
+            {
+                dialogs.answer(make_image(source + "b.png", ImageFormat.Png));
+                press(form, "btn_temp_insert_1");
+                get<DataGridView>(form, "dgv_ichiran").Rows[0].Cells[3].Value = "上書き";
+                execute("UPDATE m_kokyaku SET tel_no = '0312345678' WHERE id = 5");
+
+                press(form, "btn_input");
+                Assert.StartsWith("同期の後に、他で顧客情報が更新されています。", dialogs.messages.Last());
+                Assert.Equal("", select("SELECT gazou_1 FROM m_kokyaku").Rows[0][0].ToString());
+                Assert.Equal("見積依頼", select("SELECT naiyou FROM taiou_rireki").Rows[0][0]);
+                Assert.False(File.Exists(mydoc + "gazoutemp/5_temp_master_1.png"));
+            }
+        }
+    }
+}
