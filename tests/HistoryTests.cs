@@ -25,7 +25,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             message.Body = new TextPart("plain") { Text = subject + "の本文" };
             using (ImapClient client = new ImapClient())
             {
-                client.Connect("127.0.0.1", 143, MailKit.Security.SecureSocketOptions.None);
+                client.Connect(Properties.Settings.Default.RecvSvr_Addr2, int.Parse(Properties.Settings.Default.RecvSvr_Port2), MailKit.Security.SecureSocketOptions.None);
                 client.Authenticate(user, "cti");
                 IMailFolder box = folder == "INBOX" ? client.Inbox : client.GetFolder(folder);
                 UniqueId? uid = box.Append(message);
