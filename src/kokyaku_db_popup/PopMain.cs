@@ -530,6 +530,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                                    txt_pdf_file_name_1, txt_pdf_file_name_2, txt_pdf_file_name_3 };
         }
 
+        //添付ファイルの画像の欄（tenpu_file_name と同じ順）
+        private PictureBox[] tenpu_picture()
+        {
+            return new PictureBox[] { pic_temp_1, pic_temp_2, pic_temp_3, pic_tegaki_1, pic_tegaki_2, pic_tegaki_3, pic_pdf_1, pic_pdf_2, pic_pdf_3 };
+        }
+
         //添付ファイル名を持つ m_kokyaku の列（tenpu_file_name と同じ順）
         private static readonly string[] tenpu_column = { "gazou_1", "gazou_2", "gazou_3", "tegaki_1", "tegaki_2", "tegaki_3", "pdf_1", "pdf_2", "pdf_3" };
 
@@ -545,7 +551,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 {
                     txt.Text = "";
                 }
-                foreach (PictureBox pic in new PictureBox[] { pic_temp_1, pic_temp_2, pic_temp_3, pic_tegaki_1, pic_tegaki_2, pic_tegaki_3, pic_pdf_1, pic_pdf_2, pic_pdf_3 })
+                foreach (PictureBox pic in tenpu_picture())
                 {
                     pic.Image = null;
                     pic.ImageLocation = "";
@@ -649,7 +655,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string mydoc = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Hikari FAX Denwa CTI\\";
                 string appDataPath = Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
                 TextBox[] txts = tenpu_file_name();
-                PictureBox[] pics = { pic_temp_1, pic_temp_2, pic_temp_3, pic_tegaki_1, pic_tegaki_2, pic_tegaki_3, pic_pdf_1, pic_pdf_2, pic_pdf_3 };
+                PictureBox[] pics = tenpu_picture();
                 for (int i = 0; i < txts.Length; i++)
                 {
                     if (string.IsNullOrEmpty(txts[i].Text))
