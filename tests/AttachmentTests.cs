@@ -20,18 +20,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             return out_dir + name;
         }
 
-        /// <summary>代替部品のログに、その行が書かれるまで待つ（オープナーは別のプロセスで動く）</summary>
-        private static string wait_log(string start)
-        {
-            DateTime end = DateTime.Now.AddSeconds(5);
-            string line;
-            while ((line = stub_log().LastOrDefault(l => l.StartsWith(start))) == null && DateTime.Now < end)
-            {
-                Application.DoEvents();
-            }
-            return line;
-        }
-
         [Fact]
         public void テンプレートの貼付_表示_ダウンロード_削除()
         {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Hikari_FAX_Denwa_CTI_Popup;
@@ -232,6 +233,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                 "4 0 obj<</Length 33>>stream\n0 0 1 rg 20 20 160 60 re f\nendstream endobj\n" +
                 "trailer<</Root 1 0 R>>\n%%EOF\n");
             return path;
+        }
+
+        /// <summary>代替部品のログに、その行が書かれるまで待つ（オープナーは別のプロセスで動く）</summary>
+        public static string wait_log(string start)
+        {
+            DateTime end = DateTime.Now.AddSeconds(5);
+            string line;
+            while ((line = stub_log().LastOrDefault(l => l.StartsWith(start))) == null && DateTime.Now < end)
+            {
+                Application.DoEvents();
+            }
+            return line;
         }
 
         /// <summary>代替部品（オープナー、ペイント）が記録した行</summary>

@@ -41,16 +41,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             raise(dgv, "OnCellContentClick", new DataGridViewCellEventArgs(dgv.Columns["本文"].Index, row));
         }
 
-        private static string wait_open(string path)
-        {
-            DateTime end = DateTime.Now.AddSeconds(5);
-            while (!stub_log().Contains("open " + path) && DateTime.Now < end)
-            {
-                Application.DoEvents();
-            }
-            return stub_log().LastOrDefault();
-        }
-
         [Fact]
         public void IMAPのメールを保存して開き_二度目は保存したものを開く()
         {
@@ -62,18 +52,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             {
                 click_honbun(form, "dgv_ichiran_mail2", 0);
                 string eml = mydoc + "mail2/INBOX/" + inbox + ".eml";
-                Assert.Equal("open " + eml, wait_open(eml));
+                Assert.Equal("open " + eml, wait_log("open " + eml));
                 Assert.Equal("見積のお願い", MimeMessage.Load(eml).Subject);
 
                 click_honbun(form, "dgv_ichiran_mail2", 1);
                 string sent_eml = mydoc + "mail2/Sent/" + sent + ".eml";
-                Assert.Equal("open " + sent_eml, wait_open(sent_eml));
+                Assert.Equal("open " + sent_eml, wait_log("open " + sent_eml));
                 Assert.Equal("見積書の送付", MimeMessage.Load(sent_eml).Subject);
 
                 File.WriteAllText(eml, "保存済み");
                 File.Delete(Environment.GetEnvironmentVariable("STUB_LOG"));
                 click_honbun(form, "dgv_ichiran_mail2", 0);
-                Assert.Equal("open " + eml, wait_open(eml));
+                Assert.Equal("open " + eml, wait_log("open " + eml));
                 Assert.Equal("保存済み", File.ReadAllText(eml));
                 Assert.Empty(dialogs.messages);
             }
@@ -89,7 +79,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             {
                 click_honbun(form, "dgv_ichiran_mail3", 0);
                 string eml = mydoc + "mail3/INBOX/" + id + ".eml";
-                Assert.Equal("open " + eml, wait_open(eml));
+                Assert.Equal("open " + eml, wait_log("open " + eml));
                 Assert.Equal("注文書", MimeMessage.Load(eml).Subject);
             }
         }
@@ -121,12 +111,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             {
                 click_honbun(form, "dgv_ichiran_fax", 0);
                 string inbox = mydoc + "fax/Inbox/1001.tiff";
-                Assert.Equal("open " + inbox, wait_open(inbox));
+                Assert.Equal("open " + inbox, wait_log("open " + inbox));
                 Assert.Equal(File.ReadAllBytes(archive + "/Inbox/1001.tif"), File.ReadAllBytes(inbox));
 
                 click_honbun(form, "dgv_ichiran_fax", 1);
                 string sent = mydoc + "fax/SentItems/2002.tiff";
-                Assert.Equal("open " + sent, wait_open(sent));
+                Assert.Equal("open " + sent, wait_log("open " + sent));
                 Assert.Equal(File.ReadAllBytes(archive + "/SentItems/2002.tif"), File.ReadAllBytes(sent));
             }
         }
