@@ -70,7 +70,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
             this.btn_pdf_delete_3 = new System.Windows.Forms.Button();
             this.btn_pdf_download_3 = new System.Windows.Forms.Button();
             this.lbl_taiou = new System.Windows.Forms.Label();
-            this.dgv_ichiran = new System.Windows.Forms.DataGridView();
+            this.dgv_ichiran = new Hikari_FAX_Denwa_CTI_Popup.Mono_DataGridView();
             this.lbl_mail2 = new System.Windows.Forms.Label();
             this.dgv_ichiran_mail2 = new System.Windows.Forms.DataGridView();
             this.lbl_mail3 = new System.Windows.Forms.Label();

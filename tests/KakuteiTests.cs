@@ -19,6 +19,15 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             return ichiran.Rows.Cast<DataGridViewRow>().Single(r => !r.IsNewRow && Convert.ToString(r.Cells[0].Value) == no);
         }
 
+        /// <summary>セルに入力してキーを押す（利用者と同じく、グリッド自身の編集とキーの処理を通る）</summary>
+        private static void type(DataGridView ichiran, DataGridViewCell cell, string text, Keys key)
+        {
+            ichiran.CurrentCell = cell;
+            ichiran.BeginEdit(true);
+            ichiran.EditingControl.Text = text;
+            raise(ichiran, "OnKeyDown", new KeyEventArgs(key));
+        }
+
         [Fact]
         public void 確定で画面の変更が保存され次の同期で表示される()
         {
@@ -36,14 +45,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                 press(form, "btn_temp_delete_2");
 
                 DataGridView ichiran = get<DataGridView>(form, "dgv_ichiran");
-                DataTable rireki = (DataTable)ichiran.DataSource;
-                DataGridViewRow sakujo = row(ichiran, "2");
-                raise(ichiran, "OnUserDeletingRow", new DataGridViewRowCancelEventArgs(sakujo));
-                ((DataRowView)sakujo.DataBoundItem).Row.Delete();
-                row(ichiran, "1").Cells[3].Value = "見積送付";
-                rireki.Rows.Add(DBNull.Value, null, null, null, "0");
-                row(ichiran, "").Cells[1].Value = "2026/12/09";
-                row(ichiran, "").Cells[2].Value = "田中";
+                type(ichiran, ichiran.Rows[ichiran.NewRowIndex].Cells[1], "2026/12/09", Keys.None);
+                type(ichiran, row(ichiran, "1").Cells[3], "見積送付", Keys.None);
+                type(ichiran, ichiran.Rows[ichiran.NewRowIndex - 1].Cells[2], "田中", Keys.Enter);
+                ichiran.ClearSelection();
+                row(ichiran, "2").Selected = true;
+                raise(ichiran, "OnKeyDown", new KeyEventArgs(Keys.Delete));
 
                 press(form, "btn_input");
                 Assert.Equal("顧客情報を保存しました。", dialogs.messages.Last());
@@ -61,12 +68,28 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                 //保存した内容で同期し直されている
                 Assert.Equal("5_temp_master_1.png", text(form, "txt_file_name_1"));
                 Assert.NotNull(get<PictureBox>(form, "pic_pdf_3").Image);
-                Assert.Equal(2, ((DataTable)ichiran.DataSource).Rows.Count);
+                Assert.Equal(new[] { "3", "1" }, ichiran.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[0].Value)));
                 string memo = source + "memo.bmp";
                 File.Delete(memo);
                 dialogs.answer(memo);
                 press(form, "btn_tegaki_download_1");
                 Assert.Equal(File.ReadAllBytes("tegaki_master.bmp"), File.ReadAllBytes(memo));
+            }
+        }
+
+        [Fact]
+        public void 新しい行のすぐ上で_Enter_を押した後に追加した行も保存され表示される()
+        {
+            new_database("INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (1, 5, '2026/12/01', '山田', '見積依頼')");
+            using (PopMain form = douki())
+            {
+                DataGridView ichiran = get<DataGridView>(form, "dgv_ichiran");
+                type(ichiran, row(ichiran, "1").Cells[3], "見積送付", Keys.Enter);
+                type(ichiran, ichiran.Rows[ichiran.NewRowIndex].Cells[2], "田中", Keys.None);
+
+                press(form, "btn_input");
+                Assert.Equal(new object[] { 2, "田中" }, select("SELECT no, tantousya FROM taiou_rireki WHERE no = 2").Rows[0].ItemArray);
+                Assert.Equal(new[] { "1", "2" }, ichiran.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[0].Value)));
             }
         }
 
@@ -83,6 +106,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
 
                 press(form, "btn_input");
                 Assert.StartsWith("同期の後に、他で顧客情報が更新されています。", dialogs.messages.Last());
+                Assert.True(get<Button>(form, "btn_douki").Visible);
                 Assert.Equal("", select("SELECT gazou_1 FROM m_kokyaku").Rows[0][0].ToString());
                 Assert.Equal("見積依頼", select("SELECT naiyou FROM taiou_rireki").Rows[0][0]);
                 Assert.False(File.Exists(mydoc + "gazoutemp/5_temp_master_1.png"));
