@@ -754,6 +754,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 {
                     Cursor.Current = Cursors.Default;
                     Logs_MessageBox.Show("同期の後に、他で顧客情報が更新されています。\r\nもう一度同期してから入力してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    btn_douki.Visible = true; //同期ボタン表示
                     return;
                 }
 
