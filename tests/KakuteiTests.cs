@@ -13,6 +13,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
     {
         private static readonly string source = Path.GetTempPath() + "hikari_source_" + System.Diagnostics.Process.GetCurrentProcess().Id + "/";
 
+        /// <summary>表示されている対応履歴の行のキー（列0、新しい行を除く）</summary>
+        private static string[] keys(DataGridView ichiran)
+        {
+            return ichiran.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[0].Value)).ToArray();
+        }
+
         /// <summary>キー（列0）で対応履歴の行を探す（追加した行のキーは空）</summary>
         private static DataGridViewRow row(DataGridView ichiran, string no)
         {
@@ -68,7 +74,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                 //保存した内容で同期し直されている
                 Assert.Equal("5_temp_master_1.png", text(form, "txt_file_name_1"));
                 Assert.NotNull(get<PictureBox>(form, "pic_pdf_3").Image);
-                Assert.Equal(new[] { "3", "1" }, ichiran.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[0].Value)));
+                Assert.Equal(new[] { "3", "1" }, keys(ichiran));
                 string memo = source + "memo.bmp";
                 File.Delete(memo);
                 dialogs.answer(memo);
@@ -89,7 +95,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
 
                 press(form, "btn_input");
                 Assert.Equal(new object[] { 2, "田中" }, select("SELECT no, tantousya FROM taiou_rireki WHERE no = 2").Rows[0].ItemArray);
-                Assert.Equal(new[] { "1", "2" }, ichiran.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => Convert.ToString(r.Cells[0].Value)));
+                Assert.Equal(new[] { "1", "2" }, keys(ichiran));
             }
         }
 
