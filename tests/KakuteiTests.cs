@@ -34,6 +34,13 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
             raise(ichiran, "OnKeyDown", new KeyEventArgs(key));
         }
 
+        /// <summary>セルをマウスで押す（グリッド自身のマウスの処理を通る）</summary>
+        private static void click(DataGridView ichiran, int column, int row)
+        {
+            System.Drawing.Rectangle cell = ichiran.GetCellDisplayRectangle(column, row, false);
+            raise(ichiran, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
+        }
+
         [Fact]
         public void 確定で画面の変更が保存され次の同期で表示される()
         {
@@ -96,6 +103,51 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                 press(form, "btn_input");
                 Assert.Equal(new object[] { 2, "田中" }, select("SELECT no, tantousya FROM taiou_rireki WHERE no = 2").Rows[0].ItemArray);
                 Assert.Equal(new[] { "1", "2" }, keys(ichiran));
+            }
+        }
+
+        [Fact]
+        public void 新しい行に続けて追加した行がそれぞれ保存される()
+        {
+            new_database("INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (1, 5, '2026/12/01', '山田', '見積依頼')",
+                         "INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (2, 5, '2026/12/02', '山田', '納品')");
+            using (PopMain form = douki())
+            {
+                //1行目は最後の列で Enter、2行目は Tab を押してから次の行を押し、3行目は入力中のまま確定を押す
+                DataGridView ichiran = get<DataGridView>(form, "dgv_ichiran");
+                Keys[] last = { Keys.Enter, Keys.Tab, Keys.None };
+                for (int i = 0; i < last.Length; i++)
+                {
+                    click(ichiran, 1, ichiran.NewRowIndex);
+                    type(ichiran, ichiran.CurrentCell, "2026/12/1" + i, Keys.Tab);
+                    type(ichiran, ichiran.CurrentCell, "担当" + i, Keys.Tab);
+                    type(ichiran, ichiran.CurrentCell, "追加" + i, last[i]);
+                    Assert.Equal(3 + i, keys(ichiran).Length);
+                }
+
+                press(form, "btn_input");
+                DataTable saved = select("SELECT no, taiou_bi, tantousya, naiyou FROM taiou_rireki WHERE no > 2 ORDER BY no");
+                Assert.Equal(3, saved.Rows.Count);
+                for (int i = 0; i < 3; i++)
+                {
+                    Assert.Equal(new object[] { 3 + i, "2026/12/1" + i, "担当" + i, "追加" + i }, saved.Rows[i].ItemArray);
+                }
+            }
+        }
+
+        [Fact]
+        public void 対応履歴のない顧客に追加した行が保存される()
+        {
+            new_database();
+            using (PopMain form = douki())
+            {
+                DataGridView ichiran = get<DataGridView>(form, "dgv_ichiran");
+                click(ichiran, 1, ichiran.NewRowIndex);
+                type(ichiran, ichiran.CurrentCell, "2026/12/10", Keys.Tab);
+                type(ichiran, ichiran.CurrentCell, "加藤", Keys.Enter);
+
+                press(form, "btn_input");
+                Assert.Equal(new object[] { "2026/12/10", "加藤" }, select("SELECT taiou_bi, tantousya FROM taiou_rireki").Rows.Cast<DataRow>().Single().ItemArray);
             }
         }
 
