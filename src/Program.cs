@@ -79,6 +79,11 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 return;
             }
             Directory.CreateDirectory(Path.GetDirectoryName(cn.DataSource));
+            //SQL Server Compact の接続はファイルがないと開けないため、先にデータベースファイルを作る
+            using (SqlCeEngine engine = new SqlCeEngine(Properties.Settings.Default.App_Data))
+            {
+                engine.CreateDatabase();
+            }
             cn.Open();
             try
             {
@@ -89,9 +94,11 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     {
                         continue;
                     }
-                    SqlCeCommand cmd = cn.CreateCommand();
-                    cmd.CommandText = sql;
-                    cmd.ExecuteNonQuery();
+                    using (SqlCeCommand cmd = cn.CreateCommand())
+                    {
+                        cmd.CommandText = sql;
+                        cmd.ExecuteNonQuery();
+                    }
                 }
             }
             finally

@@ -3,6 +3,7 @@
 // Mono.Data.Sqlite（libsqlite3）の上で、PopMain が呼ぶメンバーだけを実装する。
 // T-SQL のうち SQLite にない書き方（CONVERT(bigint, x)、INTO のない INSERT）は SQLite の形に直し、
 // rowversion 型の列は SQL Server Compact と同じく、挿入・更新のたびにデータベース全体で増える新しい値を持つ。
+// SQL Server Compact と同じく、接続の Open はファイルがないと失敗し、ファイルは SqlCeEngine.CreateDatabase で作る。
 using System;
 using System.Data;
 using System.IO;
@@ -24,7 +25,7 @@ namespace System.Data.SqlServerCe
             {
                 DataSource = DataSource.Replace('\\', '/');
             }
-            inner = new SqliteConnection("Data Source=" + DataSource);
+            inner = new SqliteConnection("Data Source=" + DataSource + ";FailIfMissing=True");
         }
 
         /// <summary>データベースファイルのパス（|DataDirectory| を展開したもの）</summary>
@@ -46,6 +47,18 @@ namespace System.Data.SqlServerCe
             sql = Regex.Replace(sql, @"CONVERT\s*\(\s*bigint\s*,\s*([^)]+)\)", "CAST($1 AS INTEGER)", RegexOptions.IgnoreCase);
             return Regex.Replace(sql, @"^(\s*INSERT)\s+(?!INTO\b)", "$1 INTO ", RegexOptions.IgnoreCase);
         }
+    }
+
+    public class SqlCeEngine : IDisposable
+    {
+        private readonly SqlCeConnection cn;
+
+        public SqlCeEngine(string connectionString) { cn = new SqlCeConnection(connectionString); }
+
+        /// <summary>空のデータベースファイルを作る</summary>
+        public void CreateDatabase() { SqliteConnection.CreateFile(cn.DataSource); }
+
+        public void Dispose() { cn.Dispose(); }
     }
 
     public class SqlCeTransaction
