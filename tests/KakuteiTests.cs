@@ -91,6 +91,28 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
         }
 
         [Fact]
+        public void データベースに保存できなかったときはフォルダの添付ファイルを消したり置き換えたりしない()
+        {
+            new_database("UPDATE m_kokyaku SET gazou_2 = '5_temp_master_2.png', tegaki_1 = '5_tegaki_master_1.bmp' WHERE id = 5");
+            string temp2 = make_image(mydoc + "gazoutemp/5_temp_master_2.png", ImageFormat.Png);
+            string memo1 = make_image(mydoc + "tegaki/5_tegaki_master_1.bmp", ImageFormat.Bmp);
+            byte[] memo1_before = File.ReadAllBytes(memo1);
+            using (PopMain form = douki())
+            {
+                press(form, "btn_temp_delete_2");
+                press(form, "btn_tegaki_insert_1");
+                //データベースが顧客の更新を受け付けない
+                execute("CREATE TRIGGER refuse BEFORE UPDATE ON m_kokyaku BEGIN SELECT RAISE(ABORT, 'update refused'); END");
+                press(form, "btn_input");
+
+                Assert.Contains("update refused", dialogs.messages.Last());
+                Assert.Equal(new object[] { "5_temp_master_2.png", "5_tegaki_master_1.bmp" }, select("SELECT gazou_2, tegaki_1 FROM m_kokyaku").Rows[0].ItemArray);
+                Assert.True(File.Exists(temp2));
+                Assert.Equal(memo1_before, File.ReadAllBytes(memo1));
+            }
+        }
+
+        [Fact]
         public void 新しい行のすぐ上で_Enter_を押した後に追加した行も保存され表示される()
         {
             new_database("INSERT INTO taiou_rireki (no, id, taiou_bi, tantousya, naiyou) VALUES (1, 5, '2026/12/01', '山田', '見積依頼')");

@@ -762,20 +762,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string[] new_path = { gazou_path_1, gazou_path_2, gazou_path_3, tegaki_gazou_path_1, tegaki_gazou_path_2, tegaki_gazou_path_3, pdf_path_1, pdf_path_2, pdf_path_3 };
                 string[] del_name = { del_gazou_path_1, del_gazou_path_2, del_gazou_path_3, del_tegaki_gazou_path_1, del_tegaki_gazou_path_2, del_tegaki_gazou_path_3, del_pdf_path_1, del_pdf_path_2, del_pdf_path_3 };
                 TextBox[] txts = tenpu_file_name();
-                for (int i = 0; i < txts.Length; i++)
-                {
-                    //削除されたファイルをフォルダから物理削除する
-                    if (!string.IsNullOrEmpty(del_name[i]) && File.Exists(mydoc + tenpu_folder[i / 3] + del_name[i]))
-                    {
-                        File.Delete(mydoc + tenpu_folder[i / 3] + del_name[i]);
-                    }
-                    //追加されたファイルを顧客のファイル名でフォルダにコピーする
-                    if (!string.IsNullOrEmpty(new_path[i]))
-                    {
-                        txts[i].Text = id + "_" + Path.GetFileName(new_path[i]);
-                        File.Copy(new_path[i], mydoc + tenpu_folder[i / 3] + txts[i].Text, true);
-                    }
-                }
 
                 SqlCeConnection cn = new SqlCeConnection(Hikari_FAX_Denwa_CTI_Popup.Properties.Settings.Default.App_Data);
                 cn.Open();
@@ -788,6 +774,11 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     string sql = "UPDATE m_kokyaku SET ";
                     for (int i = 0; i < txts.Length; i++)
                     {
+                        //追加されたファイルは顧客のファイル名で保存する
+                        if (!string.IsNullOrEmpty(new_path[i]))
+                        {
+                            txts[i].Text = id + "_" + Path.GetFileName(new_path[i]);
+                        }
                         sql += (i > 0 ? ", " : "") + tenpu_column[i] + " = " + sql_atai(txts[i].Text, 1);
                     }
                     cmd.CommandText = sql + " WHERE id = " + sql_atai(id, 2);
@@ -838,6 +829,21 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     cn.Close();
                 }
 
+                //データベースに保存できてから、フォルダのファイルを削除・追加する（保存に失敗したときは元のファイルが残る）
+                for (int i = 0; i < txts.Length; i++)
+                {
+                    //削除されたファイルをフォルダから物理削除する
+                    if (!string.IsNullOrEmpty(del_name[i]) && File.Exists(mydoc + tenpu_folder[i / 3] + del_name[i]))
+                    {
+                        File.Delete(mydoc + tenpu_folder[i / 3] + del_name[i]);
+                    }
+                    //追加されたファイルを顧客のファイル名でフォルダにコピーする
+                    if (!string.IsNullOrEmpty(new_path[i]))
+                    {
+                        File.Copy(new_path[i], mydoc + tenpu_folder[i / 3] + txts[i].Text, true);
+                    }
+                }
+
                 //保存した内容で表示し直す（新しいrowverも取得される）
                 btn_douki_Click(sender, e);
                 Cursor.Current = Cursors.Default;
@@ -867,10 +873,16 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         {
                             FAXCOMEXLib.FaxServer myFaxServer = new FAXCOMEXLib.FaxServer();
                             myFaxServer.Connect("");
-                            myFaxServer.CurrentAccount.Folders.IncomingArchive.Refresh();
-                            FAXCOMEXLib.IFaxIncomingMessage message = myFaxServer.CurrentAccount.Folders.IncomingArchive.GetMessage(dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString());
-                            message.CopyTiff(dir_inbox + dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString() + ".tiff");
-                            myFaxServer.Disconnect();
+                            try
+                            {
+                                myFaxServer.CurrentAccount.Folders.IncomingArchive.Refresh();
+                                FAXCOMEXLib.IFaxIncomingMessage message = myFaxServer.CurrentAccount.Folders.IncomingArchive.GetMessage(dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString());
+                                message.CopyTiff(dir_inbox + dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString() + ".tiff");
+                            }
+                            finally
+                            {
+                                myFaxServer.Disconnect();
+                            }
                         }
                         System.Diagnostics.Process.Start(dir_inbox + dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString() + ".tiff");
                     }
@@ -880,10 +892,16 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         {
                             FAXCOMEXLib.FaxServer myFaxServer = new FAXCOMEXLib.FaxServer();
                             myFaxServer.Connect("");
-                            myFaxServer.CurrentAccount.Folders.OutgoingArchive.Refresh();
-                            FAXCOMEXLib.IFaxOutgoingMessage message = myFaxServer.CurrentAccount.Folders.OutgoingArchive.GetMessage(dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString());
-                            message.CopyTiff(dir_outbox + dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString() + ".tiff");
-                            myFaxServer.Disconnect();
+                            try
+                            {
+                                myFaxServer.CurrentAccount.Folders.OutgoingArchive.Refresh();
+                                FAXCOMEXLib.IFaxOutgoingMessage message = myFaxServer.CurrentAccount.Folders.OutgoingArchive.GetMessage(dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString());
+                                message.CopyTiff(dir_outbox + dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString() + ".tiff");
+                            }
+                            finally
+                            {
+                                myFaxServer.Disconnect();
+                            }
                         }
                         System.Diagnostics.Process.Start(dir_outbox + dgv.Rows[e.RowIndex].Cells["FAXID"].Value.ToString() + ".tiff");
                     }
@@ -930,10 +948,16 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 //2021.07.15 サムネイル化
                 String bak = System.Environment.CurrentDirectory;
                 Environment.CurrentDirectory = appDataPath;
-                File.Copy(ofd.FileName, "pdf_master_1.pdf", true);
-                GhostscriptSharp.GhostscriptWrapper.GeneratePageThumb("pdf_master_1.pdf", "pdf_master_1.jpg", 1, 100, 100, 0, 0);
-                pic_pdf_1.ImageLocation = txtPath_pdf_file.Replace(".pdf",".jpg");
-                Environment.CurrentDirectory = bak;
+                try
+                {
+                    File.Copy(ofd.FileName, "pdf_master_1.pdf", true);
+                    GhostscriptSharp.GhostscriptWrapper.GeneratePageThumb("pdf_master_1.pdf", "pdf_master_1.jpg", 1, 100, 100, 0, 0);
+                    pic_pdf_1.ImageLocation = appDataPath + "pdf_master_1.jpg";
+                }
+                finally
+                {
+                    Environment.CurrentDirectory = bak;
+                }
             }
             catch (Exception ex)
             {
