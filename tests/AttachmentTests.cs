@@ -53,6 +53,34 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
         }
 
         [Fact]
+        public void テンプレートは_jpg_でも保存し_保存できない拡張子では保存したと言わない()
+        {
+            new_database();
+            string png = make_image(out_dir + "source.png", ImageFormat.Png);
+            using (PopMain form = douki())
+            {
+                for (int i = 1; i <= 3; i++)
+                {
+                    dialogs.answer(png);
+                    press(form, "btn_temp_insert_" + i);
+                    string jpg = download("template" + i + ".jpg");
+                    dialogs.answer(jpg);
+                    press(form, "btn_temp_download_" + i);
+                    using (Image image = Image.FromFile(jpg))
+                    {
+                        Assert.Equal(ImageFormat.Jpeg, image.RawFormat);
+                    }
+
+                    string txt = download("template" + i + ".txt");
+                    dialogs.answer(txt);
+                    press(form, "btn_temp_download_" + i);
+                    Assert.False(File.Exists(txt));
+                    Assert.StartsWith("保存できないファイルの種類です。", dialogs.messages.Last());
+                }
+            }
+        }
+
+        [Fact]
         public void 手書きメモの挿入_ペイント_ダウンロード()
         {
             new_database("UPDATE m_kokyaku SET tegaki_3 = '5_tegaki_master_3.bmp' WHERE id = 5");
@@ -70,10 +98,11 @@ namespace Hikari_FAX_Denwa_CTI_Popup.Tests
                 raise(get<PictureBox>(form, "pic_tegaki_2"), "OnClick", EventArgs.Empty);
                 Assert.Equal("paint " + appdata + "tegaki_master_2.bmp", wait_log("paint ").Replace('\\', '/'));
 
-                //保存前のメモはドキュメントの tegaki フォルダにないため、ダウンロードできない
-                dialogs.answer(download("memo2.bmp"));
+                //保存前のメモは、挿入したアプリケーションデータのメモをダウンロードする
+                string memo2 = download("memo2.bmp");
+                dialogs.answer(memo2);
                 press(form, "btn_tegaki_download_2");
-                Assert.StartsWith("手書きメモが見つかりません。", dialogs.messages.Last());
+                Assert.Equal(File.ReadAllBytes(appdata + "tegaki_master_2.bmp"), File.ReadAllBytes(memo2));
 
                 string saved = download("memo3.bmp");
                 dialogs.answer(saved);

@@ -164,15 +164,21 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         case ".GIF":
                             pic_temp_1.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Gif);
                             break;
+                        case ".JPG":
                         case ".JPEG":
                             pic_temp_1.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                             break;
                         case ".PNG":
                             pic_temp_1.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Png);
                             break;
+                        case ".TIF":
                         case ".TIFF":
                             pic_temp_1.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
                             break;
+                        default:
+                            //保存できない拡張子のときは、保存せずに知らせる
+                            Logs_MessageBox.Show("保存できないファイルの種類です。\r\nBMP、GIF、JPEG、PNG、TIFF の拡張子を指定してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                     }
 
                     Logs_MessageBox.Show("画像をダウンロードしました。", "確認", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -331,15 +337,21 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         case ".GIF":
                             pic_temp_2.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Gif);
                             break;
+                        case ".JPG":
                         case ".JPEG":
                             pic_temp_2.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                             break;
                         case ".PNG":
                             pic_temp_2.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Png);
                             break;
+                        case ".TIF":
                         case ".TIFF":
                             pic_temp_2.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
                             break;
+                        default:
+                            //保存できない拡張子のときは、保存せずに知らせる
+                            Logs_MessageBox.Show("保存できないファイルの種類です。\r\nBMP、GIF、JPEG、PNG、TIFF の拡張子を指定してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                     }
 
                     Logs_MessageBox.Show("画像をダウンロードしました。", "確認", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -498,15 +510,21 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         case ".GIF":
                             pic_temp_3.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Gif);
                             break;
+                        case ".JPG":
                         case ".JPEG":
                             pic_temp_3.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
                             break;
                         case ".PNG":
                             pic_temp_3.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Png);
                             break;
+                        case ".TIF":
                         case ".TIFF":
                             pic_temp_3.Image.Save(sfd.FileName, System.Drawing.Imaging.ImageFormat.Tiff);
                             break;
+                        default:
+                            //保存できない拡張子のときは、保存せずに知らせる
+                            Logs_MessageBox.Show("保存できないファイルの種類です。\r\nBMP、GIF、JPEG、PNG、TIFF の拡張子を指定してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            return;
                     }
 
                     Logs_MessageBox.Show("画像をダウンロードしました。", "確認", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -556,6 +574,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
                 p.Start();
                 p.WaitForExit();
+                p.Dispose();
 
                 //ファイルの名称を取得する
                 txt_tegaki_file_name_1.Text = Path.GetFileName(gazouPath);
@@ -773,6 +792,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
                 p.Start();
                 p.WaitForExit();
+                p.Dispose();
                 //手書きメモテンプレートの画像を表示する
                 pic_tegaki_1.ImageLocation = tegakiLoadPath;
             }
@@ -867,6 +887,11 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     String myDocument = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
                     String tegakiPath = myDocument + @"\Hikari FAX Denwa CTI\tegaki\";
+                    if (!File.Exists(tegakiPath + txt_tegaki_file_name_1.Text))
+                    {
+                        //確定前の手書きメモは AppData フォルダにある
+                        tegakiPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\EVNENIA.JP\ひかりFAX電話CTI\";
+                    }
 
                     if (File.Exists(tegakiPath + txt_tegaki_file_name_1.Text))
                     {
@@ -922,6 +947,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
                 p.Start();
                 p.WaitForExit();
+                p.Dispose();
 
                 //ファイルの名称を取得する
                 txt_tegaki_file_name_2.Text = Path.GetFileName(gazouPath);

@@ -132,6 +132,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string doc_path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 string tegaki_path = doc_path + "\\Hikari FAX Denwa CTI\\tegaki\\";
                                 
+                if (!System.IO.File.Exists(tegaki_path + this.txt_tegaki_file_name_2.Text))
+                {
+                    //確定前の手書きメモは本日のAppDataフォルダにある
+                    tegaki_path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                }
+
                 if (System.IO.File.Exists(tegaki_path + this.txt_tegaki_file_name_2.Text))
                 {
                     System.IO.File.Copy(tegaki_path + this.txt_tegaki_file_name_2.Text, save_path, true);
@@ -182,6 +188,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                 proc.Start();
                 proc.WaitForExit();
+                proc.Dispose();
 
                 //③ペイントで編集完了した後、ファイルを保存⇒ファイルパスを把握して、テキストボックスにファイル名を表示
                 this.txt_tegaki_file_name_3.Text = Path.GetFileName(fileName_3);
@@ -276,6 +283,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string doc_path = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
                 string tegaki_path = doc_path + "\\Hikari FAX Denwa CTI\\tegaki\\";
 
+                if (!System.IO.File.Exists(tegaki_path + this.txt_tegaki_file_name_3.Text))
+                {
+                    //確定前の手書きメモは本日のAppDataフォルダにある
+                    tegaki_path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                }
+
                 if (System.IO.File.Exists(tegaki_path + this.txt_tegaki_file_name_3.Text))
                 {
                     System.IO.File.Copy(tegaki_path + this.txt_tegaki_file_name_3.Text, save_path, true);
@@ -341,6 +354,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                 proc.Start();
                 proc.WaitForExit();
+                proc.Dispose();
 
                 //PictureBox2は登録するファイルパスを設定する
                 this.pic_tegaki_2.ImageLocation = fileName_2;
@@ -400,6 +414,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Maximized;
                 proc.Start();
                 proc.WaitForExit();
+                proc.Dispose();
 
                 //PictureBox3は登録するファイルパスを設定する
                 this.pic_tegaki_3.ImageLocation = fileName_3;
@@ -437,8 +452,11 @@ namespace Hikari_FAX_Denwa_CTI_Popup
             //着信音(WAV)を停止
             audio.Stop();
 
-            //着信読み上げを停止
-            sz.SpeakAsyncCancelAll();
+            //着信読み上げを停止（着信音の再生に失敗したときは読み上げを始めていない）
+            if (sz != null)
+            {
+                sz.SpeakAsyncCancelAll();
+            }
         }
 
         /// <summary>
