@@ -154,16 +154,20 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 // イメージ取得
                 string path_current = Environment.CurrentDirectory;
                 System.IO.Directory.SetCurrentDirectory(path);
+                try
+                {
+                    // 元ファイルコピー
+                    File.Copy(ofd.FileName, "pdf_master_2.pdf", true);
 
-                // 元ファイルコピー
-                File.Copy(ofd.FileName, "pdf_master_2.pdf", true);
-
-                // サムネイル作成
-                GhostscriptWrapper.GeneratePageThumb("pdf_master_2.pdf", "pdf_master_2.jpg", 1, 100, 100);
-                pic_pdf_2.ImageLocation = path_master.Replace(".pdf", ".jpg");
-
-                // ディレクトリを戻す。
-                System.IO.Directory.SetCurrentDirectory(path_current);
+                    // サムネイル作成
+                    GhostscriptWrapper.GeneratePageThumb("pdf_master_2.pdf", "pdf_master_2.jpg", 1, 100, 100);
+                    pic_pdf_2.ImageLocation = path + "pdf_master_2.jpg";
+                }
+                finally
+                {
+                    // ディレクトリを戻す。
+                    System.IO.Directory.SetCurrentDirectory(path_current);
+                }
             }
             catch (Exception ex)
             {
@@ -344,16 +348,20 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 // イメージ取得
                 string path_current = Environment.CurrentDirectory;
                 System.IO.Directory.SetCurrentDirectory(path);
+                try
+                {
+                    // 元ファイルコピー
+                    File.Copy(ofd.FileName, "pdf_master_3.pdf", true);
 
-                // 元ファイルコピー
-                File.Copy(ofd.FileName, "pdf_master_3.pdf", true);
-
-                // サムネイル作成
-                GhostscriptWrapper.GeneratePageThumb("pdf_master_3.pdf", "pdf_master_3.jpg", 1, 100, 100);
-                pic_pdf_3.ImageLocation = path_master.Replace(".pdf", ".jpg");
-
-                // ディレクトリを戻す。
-                System.IO.Directory.SetCurrentDirectory(path_current);
+                    // サムネイル作成
+                    GhostscriptWrapper.GeneratePageThumb("pdf_master_3.pdf", "pdf_master_3.jpg", 1, 100, 100);
+                    pic_pdf_3.ImageLocation = path + "pdf_master_3.jpg";
+                }
+                finally
+                {
+                    // ディレクトリを戻す。
+                    System.IO.Directory.SetCurrentDirectory(path_current);
+                }
             }
             catch (Exception ex)
             {
