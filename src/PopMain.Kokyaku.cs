@@ -336,8 +336,8 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         f_y = scr_h / 2 - f_h / 2;
                         break;
                 }
-                Rectangle rec_poiup = new Rectangle(f_x, f_y, f_w, f_h);
-                this.DesktopBounds = rec_poiup;
+                Rectangle rec_popup = new Rectangle(f_x, f_y, f_w, f_h);
+                this.DesktopBounds = rec_popup;
             }
             catch (Exception ex)
             {
@@ -382,7 +382,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 }
                 string id = get_id_from_tel_no(Hikari_FAX_Denwa_CTI_Popup.Properties.Settings.Default.Caller_ID);
                 //2021.03.04
-                old_rowver = get_rowver_for_koyaku_db(id);
+                old_rowver = get_rowver_for_kokyaku_db(id);
 
                 if (!select_kokyaku_from_DB(id))
                 {
@@ -451,7 +451,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
         }
 
         //2021.03.06 更新
-        private bool latest_check_for_koyaku_db(String id)
+        private bool latest_check_for_kokyaku_db(String id)
         {
             Boolean ret = false;
 
@@ -489,7 +489,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
         }
 
         //2021.03.06
-        private long get_rowver_for_koyaku_db(String id)
+        private long get_rowver_for_kokyaku_db(String id)
         {
             long ret = -1;
 
@@ -750,7 +750,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 dgv_ichiran.EndEdit();
                 string id = get_id_from_tel_no(Hikari_FAX_Denwa_CTI_Popup.Properties.Settings.Default.Caller_ID);
                 //2021.03.06 同期の後に顧客情報が更新されていたら保存しない
-                if (!latest_check_for_koyaku_db(id))
+                if (!latest_check_for_kokyaku_db(id))
                 {
                     Cursor.Current = Cursors.Default;
                     Logs_MessageBox.Show("同期の後に、他で顧客情報が更新されています。\r\nもう一度同期してから入力してください。", "エラー", MessageBoxButtons.OK, MessageBoxIcon.Warning);

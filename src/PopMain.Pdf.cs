@@ -40,7 +40,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);  // マイドキュメント
 
                 // PDF格納フォルダのフルパスを作成
-                string pass_pdf = Personal + "\\Hikari FAX Denwa CTI\\PDF\\";
+                string path_pdf = Personal + "\\Hikari FAX Denwa CTI\\PDF\\";
 
                 // Ｈikari PDF フォルダに存在するかどうか
                 // ファイル名が入力されている場合
@@ -50,18 +50,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     // パスが送られた場合には何もしない
                     if (Path.GetFileName(txt_pdf_file_name_1.Text) == txt_pdf_file_name_1.Text)
                     {
-                        if (File.Exists(pass_pdf + Path.GetFileName(txt_pdf_file_name_1.Text)))
+                        if (File.Exists(path_pdf + Path.GetFileName(txt_pdf_file_name_1.Text)))
                         {
                             // PDFフォルダに該当ファイルが存在する場合
-                            path_file_name = pass_pdf + Path.GetFileName(txt_pdf_file_name_1.Text);
+                            path_file_name = path_pdf + Path.GetFileName(txt_pdf_file_name_1.Text);
                         }
                         else
                         {
                             // PDFフォルダに該当ファイルが存在しない場合
 
                             // データ格納フォルダのフルパスを作成
-                            string pass_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
-                            path_file_name = pass_pdf_logdata + Path.GetFileName(txt_pdf_file_name_1.Text);
+                            string path_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                            path_file_name = path_pdf_logdata + Path.GetFileName(txt_pdf_file_name_1.Text);
                         }
                     }
                 }
@@ -132,10 +132,10 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 }
 
                 // パス
-                string Personal = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);  // アプリケーションデータ
+                string ApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);  // アプリケーションデータ
 
                 // データ格納フォルダのフルパスを作成
-                string path = Personal + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                string path = ApplicationData + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
 
                 // マスターファイル
                 string path_master = path + "pdf_master_2" + System.IO.Path.GetExtension(ofd.FileName);
@@ -234,7 +234,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);  // マイドキュメント
 
                 // PDF格納フォルダのフルパスを作成
-                string pass_pdf = Personal + "\\Hikari FAX Denwa CTI\\PDF\\";
+                string path_pdf = Personal + "\\Hikari FAX Denwa CTI\\PDF\\";
 
                 // Ｈikari PDF フォルダに存在するかどうか
                 // ファイル名が入力されている場合
@@ -244,18 +244,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     // パスが送られた場合には何もしない
                     if (Path.GetFileName(txt_pdf_file_name_2.Text) == txt_pdf_file_name_2.Text)
                     {
-                        if (File.Exists(pass_pdf + Path.GetFileName(txt_pdf_file_name_2.Text)))
+                        if (File.Exists(path_pdf + Path.GetFileName(txt_pdf_file_name_2.Text)))
                         {
                             // PDFフォルダに該当ファイルが存在する場合
-                            path_file_name = pass_pdf + Path.GetFileName(txt_pdf_file_name_2.Text);
+                            path_file_name = path_pdf + Path.GetFileName(txt_pdf_file_name_2.Text);
                         }
                         else
                         {
                             // PDFフォルダに該当ファイルが存在しない場合
 
                             // データ格納フォルダのフルパスを作成
-                            string pass_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
-                            path_file_name = pass_pdf_logdata + Path.GetFileName(txt_pdf_file_name_2.Text);
+                            string path_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                            path_file_name = path_pdf_logdata + Path.GetFileName(txt_pdf_file_name_2.Text);
                         }
                     }
                 }
@@ -326,10 +326,10 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 }
 
                 // パス
-                string Personal = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);  // アプリケーションデータ
+                string ApplicationData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);  // アプリケーションデータ
 
                 // データ格納フォルダのフルパスを作成
-                string path = Personal + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                string path = ApplicationData + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
 
                 // マスターファイル
                 string path_master = path + "pdf_master_3" + System.IO.Path.GetExtension(ofd.FileName);
@@ -428,7 +428,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);  // マイドキュメント
 
                 // PDF格納フォルダのフルパスを作成
-                string pass_pdf = Personal + "\\Hikari FAX Denwa CTI\\PDF\\";
+                string path_pdf = Personal + "\\Hikari FAX Denwa CTI\\PDF\\";
 
                 // Ｈikari PDF フォルダに存在するかどうか
                 // ファイル名が入力されている場合
@@ -438,18 +438,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     // パスが送られた場合には何もしない
                     if (Path.GetFileName(txt_pdf_file_name_3.Text) == txt_pdf_file_name_3.Text)
                     {
-                        if (File.Exists(pass_pdf + Path.GetFileName(txt_pdf_file_name_3.Text)))
+                        if (File.Exists(path_pdf + Path.GetFileName(txt_pdf_file_name_3.Text)))
                         {
                             // PDFフォルダに該当ファイルが存在する場合
-                            path_file_name = pass_pdf + Path.GetFileName(txt_pdf_file_name_3.Text);
+                            path_file_name = path_pdf + Path.GetFileName(txt_pdf_file_name_3.Text);
                         }
                         else
                         {
                             // PDFフォルダに該当ファイルが存在しない場合
 
                             // データ格納フォルダのフルパスを作成
-                            string pass_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
-                            path_file_name = pass_pdf_logdata + Path.GetFileName(txt_pdf_file_name_3.Text);
+                            string path_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                            path_file_name = path_pdf_logdata + Path.GetFileName(txt_pdf_file_name_3.Text);
                         }
                     }
                 }
@@ -507,7 +507,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);  // マイドキュメント
 
                 // PDF格納フォルダのフルパスを作成
-                string pass_pdf = Personal + "\\Hikari FAX Denwa CTI\\pdf\\";
+                string path_pdf = Personal + "\\Hikari FAX Denwa CTI\\pdf\\";
 
                 // Ｈikari PDF フォルダに存在するかどうか
                 // ファイル名が入力されている場合
@@ -517,18 +517,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     // パスが送られた場合には何もしない
                     if (Path.GetFileName(txt_pdf_file_name_1.Text) == txt_pdf_file_name_1.Text)
                     {
-                        if (File.Exists(pass_pdf + Path.GetFileName(txt_pdf_file_name_1.Text)))
+                        if (File.Exists(path_pdf + Path.GetFileName(txt_pdf_file_name_1.Text)))
                         {
                             // PDFフォルダに該当ファイルが存在する場合
-                            path_file_name = pass_pdf + Path.GetFileName(txt_pdf_file_name_1.Text);
+                            path_file_name = path_pdf + Path.GetFileName(txt_pdf_file_name_1.Text);
                         }
                         else
                         {
                             // PDFフォルダに該当ファイルが存在しない場合
 
                             // データ格納フォルダのフルパスを作成
-                            string pass_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
-                            path_file_name = pass_pdf_logdata + Path.GetFileName(txt_pdf_file_name_1.Text);
+                            string path_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                            path_file_name = path_pdf_logdata + Path.GetFileName(txt_pdf_file_name_1.Text);
                         }
                     }
                 }
@@ -559,7 +559,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);  // マイドキュメント
 
                 // PDF格納フォルダのフルパスを作成
-                string pass_pdf = Personal + "\\Hikari FAX Denwa CTI\\pdf\\";
+                string path_pdf = Personal + "\\Hikari FAX Denwa CTI\\pdf\\";
 
                 // Ｈikari PDF フォルダに存在するかどうか
                 // ファイル名が入力されている場合
@@ -569,18 +569,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     // パスが送られた場合には何もしない
                     if (Path.GetFileName(txt_pdf_file_name_2.Text) == txt_pdf_file_name_2.Text)
                     {
-                        if (File.Exists(pass_pdf + Path.GetFileName(txt_pdf_file_name_2.Text)))
+                        if (File.Exists(path_pdf + Path.GetFileName(txt_pdf_file_name_2.Text)))
                         {
                             // PDFフォルダに該当ファイルが存在する場合
-                            path_file_name = pass_pdf + Path.GetFileName(txt_pdf_file_name_2.Text);
+                            path_file_name = path_pdf + Path.GetFileName(txt_pdf_file_name_2.Text);
                         }
                         else
                         {
                             // PDFフォルダに該当ファイルが存在しない場合
 
                             // データ格納フォルダのフルパスを作成
-                            string pass_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
-                            path_file_name = pass_pdf_logdata + Path.GetFileName(txt_pdf_file_name_2.Text);
+                            string path_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                            path_file_name = path_pdf_logdata + Path.GetFileName(txt_pdf_file_name_2.Text);
                         }
                     }
                 }
@@ -611,7 +611,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 string Personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);  // マイドキュメント
 
                 // PDF格納フォルダのフルパスを作成
-                string pass_pdf = Personal + "\\Hikari FAX Denwa CTI\\pdf\\";
+                string path_pdf = Personal + "\\Hikari FAX Denwa CTI\\pdf\\";
 
                 // Ｈikari PDF フォルダに存在するかどうか
                 // ファイル名が入力されている場合
@@ -621,18 +621,18 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     // パスが送られた場合には何もしない
                     if (Path.GetFileName(txt_pdf_file_name_3.Text) == txt_pdf_file_name_3.Text)
                     {
-                        if (File.Exists(pass_pdf + Path.GetFileName(txt_pdf_file_name_3.Text)))
+                        if (File.Exists(path_pdf + Path.GetFileName(txt_pdf_file_name_3.Text)))
                         {
                             // PDFフォルダに該当ファイルが存在する場合
-                            path_file_name = pass_pdf + Path.GetFileName(txt_pdf_file_name_3.Text);
+                            path_file_name = path_pdf + Path.GetFileName(txt_pdf_file_name_3.Text);
                         }
                         else
                         {
                             // PDFフォルダに該当ファイルが存在しない場合
 
                             // データ格納フォルダのフルパスを作成
-                            string pass_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
-                            path_file_name = pass_pdf_logdata + Path.GetFileName(txt_pdf_file_name_3.Text);
+                            string path_pdf_logdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\EVNENIA.JP\\ひかりFAX電話CTI\\";
+                            path_file_name = path_pdf_logdata + Path.GetFileName(txt_pdf_file_name_3.Text);
                         }
                     }
                 }

@@ -567,7 +567,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
         private bool insert_tyakushin_rireki_db(string taiou_bi, string callid, string receiveid, string id)
 		{
             bool ret = false;
-            string dispel = "";
+            string disp_tel = "";
             string youto = "";
 
             System.Data.SqlServerCe.SqlCeConnection cn = new System.Data.SqlServerCe.SqlCeConnection(Properties.Settings.Default.App_Data);
@@ -587,12 +587,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 }
                 if (dt.Tables[0].Rows.Count > 0)
                 {
-                    dispel = dt.Tables[0].Rows[0]["表示電話番号"].ToString();
+                    disp_tel = dt.Tables[0].Rows[0]["表示電話番号"].ToString();
                     youto = dt.Tables[0].Rows[0]["種別"].ToString();
                 }
                 else
                 {
-                    dispel = receiveid.Trim();
+                    disp_tel = receiveid.Trim();
                     youto = "未登録";
                 }
             }
@@ -620,7 +620,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                                         ") VALUES (\r\n" +
                                             sql_atai(taiou_bi,      1) + ",\r\n" +
                                             sql_atai(callid,        1) + ",\r\n" + 
-                                            sql_atai(dispel,        1) + ",\r\n" +
+                                            sql_atai(disp_tel,      1) + ",\r\n" +
                                             sql_atai(youto,         1) + ",\r\n" +
                                             sql_atai(id,            2) + "\r\n" +
                                         ")\r\n";
@@ -655,7 +655,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
         private bool update_tyakushin_rireki_db(string taiou_bi, string callid, string receiveid, string id)
         {
             bool ret = false;
-            string dispel = "";
+            string disp_tel = "";
             string youto = "";
 
             System.Data.SqlServerCe.SqlCeConnection cn = new System.Data.SqlServerCe.SqlCeConnection(Properties.Settings.Default.App_Data);
@@ -675,12 +675,12 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                 }
                 if (dt.Tables[0].Rows.Count > 0)
                 {
-                    dispel = dt.Tables[0].Rows[0]["表示電話番号"].ToString();
+                    disp_tel = dt.Tables[0].Rows[0]["表示電話番号"].ToString();
                     youto = dt.Tables[0].Rows[0]["種別"].ToString();
                 }
                 else
                 {
-                    dispel = receiveid.Trim();
+                    disp_tel = receiveid.Trim();
                     youto = "未登録";
                 }
             }
@@ -700,7 +700,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
             {
                 cmd.CommandText = "UPDATE tyakushin_rireki SET\r\n" +
                                             "tel_no = " + sql_atai(callid, 1) + ",\r\n" +
-                                            "jikyoku_tel_no = " + sql_atai(dispel, 1) + ",\r\n" +
+                                            "jikyoku_tel_no = " + sql_atai(disp_tel, 1) + ",\r\n" +
                                             "youto = " + sql_atai(youto, 1) + ",\r\n" +
                                             "id = " + sql_atai(id, 2) + "\r\n" +
                                     "WHERE taiou_bi = " + sql_atai(taiou_bi, 1);
