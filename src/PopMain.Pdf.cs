@@ -87,7 +87,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     return;
                 }
 
-                string save_pdf = sfd.FileName;
                 sfd.Dispose();
 
                 // ファイル上書き
@@ -281,7 +280,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     return;
                 }
 
-                string save_pdf = sfd.FileName;
                 sfd.Dispose();
 
                 // ファイル上書き
@@ -475,7 +473,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     return;
                 }
 
-                string save_pdf = sfd.FileName;
                 sfd.Dispose();
 
                 // ファイル上書き
@@ -533,7 +530,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     }
                 }
 
-                System.Diagnostics.Process p = System.Diagnostics.Process.Start(path_file_name);
+                System.Diagnostics.Process.Start(path_file_name);
             }
             catch (Exception ex)
             {
@@ -585,7 +582,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     }
                 }
 
-                System.Diagnostics.Process p = System.Diagnostics.Process.Start(path_file_name);
+                System.Diagnostics.Process.Start(path_file_name);
             }
             catch (Exception ex)
             {
@@ -637,7 +634,7 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                     }
                 }
 
-                System.Diagnostics.Process p = System.Diagnostics.Process.Start(path_file_name);
+                System.Diagnostics.Process.Start(path_file_name);
             }
             catch (Exception ex)
             {

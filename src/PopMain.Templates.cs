@@ -147,9 +147,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         return;
                     }
                     //OKボタンがクリックされたとき
-                    //選択されたファイル名を取得する
-                    String downloadPath = sfd.FileName;
-
                     sfd.Dispose();
 
                     String Extension;
@@ -320,9 +317,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         return;
                     }
                     //OKボタンがクリックされたとき
-                    //選択されたファイル名を取得する
-                    String downloadPath = sfd.FileName;
-
                     sfd.Dispose();
 
                     String Extension;
@@ -493,9 +487,6 @@ namespace Hikari_FAX_Denwa_CTI_Popup
                         return;
                     }
                     //OKボタンがクリックされたとき
-                    //選択されたファイル名を取得する
-                    String downloadPath = sfd.FileName;
-
                     sfd.Dispose();
 
                     String Extension;
